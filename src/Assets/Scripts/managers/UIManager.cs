@@ -143,7 +143,7 @@ public class UIManager : MonoBehaviour {
         int _curLevel = PlayerPrefs.GetInt("CurrentLevel");
 
         //разблокировать новый уровень
-        PlayerPrefs.SetInt("Level" + (_curLevel + 1).ToString(), 1);
+        PlayerPrefs.SetInt("Level" + _curLevel.ToString(), 1);
     }
 
     //если игра проиграна, перезагрузка уровня по кнопке рестарт( в панельке gameOver)
