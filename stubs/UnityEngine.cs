@@ -193,8 +193,6 @@ namespace UnityEngine
             float distance = Distance(current, target);
             return distance <= maxDistanceDelta ? target : current + (target - current) * (maxDistanceDelta / distance);
         }
-
-        public override string ToString() { return $"({x:0.0}, {y:0.0}, {z:0.0})"; }
     }
 
     public struct Quaternion { }   // rotations are carried, never computed
