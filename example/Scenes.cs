@@ -7,7 +7,7 @@ using UnityEngine.UI;
 public static class Scenes
 {
     public const float frame = 0.0625f;
-    public static GameObject mainBg, loading, place, placePrefab, towerPrefab;
+    public static GameObject mainBg, loading, place, towerPrefab;
     public static LevelItems[] levels;
     public static Call call;
 
@@ -78,7 +78,7 @@ public static class Scenes
         health.coin = 5;
 
         // an empty place, and an arrow tower with its sell button
-        placePrefab = Engine.Prefab("Place");
+        GameObject placePrefab = Engine.Prefab("Place");
         TowerPlace emptyPlace = placePrefab.AddComponent<TowerPlace>();
         emptyPlace.smokeEffect = smoke;
         emptyPlace.buildingInterface = Make("BuildInterface", placePrefab, false);
