@@ -96,7 +96,7 @@ public static class Engine
         {
             activeScene = loading.sceneIndex;
             loading = null;
-            foreach (GameObject o in objects.Where(o => o.Root.inScene).ToList())
+            foreach (GameObject o in objects.Where(o => o.transform.parent == null && o.inScene).ToList())
                 Remove(o);
             Debug.Log("Scene " + buildList[activeScene] + " is active");
             buildScene?.Invoke(buildList[activeScene]);

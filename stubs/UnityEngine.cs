@@ -68,7 +68,6 @@ namespace UnityEngine
 
         // in the scene (not part of a prefab), not destroyed, and active with all its parents
         internal bool Live { get { return !destroyed && activeSelf && (transform.parent == null ? inScene : transform.parent.gameObject.Live); } }
-        internal GameObject Root { get { return transform.parent == null ? this : transform.parent.gameObject.Root; } }
 
         public void SetActive(bool value) { activeSelf = value; }
         public T GetComponent<T>() { return components.OfType<T>().FirstOrDefault(); }
