@@ -232,6 +232,7 @@ public class GameTests
         Game.DamageLife(4);
         Scenes.Play(Scenes.frame);
         Assert.Equal("6", UI.lifeText.text);
+        Game.remainEnemy = 0;
         Game.DamageLife(10);
         Scenes.Play(1.5f - Scenes.frame);
         Assert.Equal("0", UI.lifeText.text);
@@ -239,6 +240,9 @@ public class GameTests
         Scenes.Play(Scenes.frame);
         Assert.True(UI.gameOverPanel.activeSelf);
         Assert.Equal(0f, Time.timeScale);
+        UI.Restart();
+        Scenes.Play(Scenes.frame);
+        Assert.Equal(0, PlayerPrefs.GetInt("Level2"));
     }
 
     [Fact]

@@ -47,7 +47,7 @@ public class GameManager : MonoBehaviour {
             isGameOver = true;
 
             //выйграли конец игры
-            if (maxTowerLife > 0)
+            if (towerLife > 0)
             {
                 LevelClear();
             }
